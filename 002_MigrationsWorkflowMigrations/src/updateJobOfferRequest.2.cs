@@ -1,0 +1,12 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using DAL.Workflow.ApplicationContext;
+
+namespace Migrations.Workflow.Migrations
+{
+    [DbContext(typeof(WorkflowContext))]
+    [Migration("20230731122602_updateJobOfferRequest")]
+    public partial class updateJobOfferRequest : Migration
+    {
+    }
+}
