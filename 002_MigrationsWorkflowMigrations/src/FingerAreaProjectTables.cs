@@ -1,6 +1,5 @@
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.DBModels;
-using DAL.Workflow.DBModels.ConstUtils;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
@@ -9,5 +8,9 @@ namespace Migrations.Workflow.Migrations
 {
     public partial class FingerAreaProjectTables : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+
+        }
     }
 }

@@ -20,8 +20,7 @@ namespace Migrations.Workflow.Migrations
                 type: "uniqueidentifier",
                 nullable: false,
                 oldClrType: typeof(Guid),
-                oldType: "uniqueidentifier")
-                .OldAnnotation("SqlServer:Identity", "1, 1");
+                oldType: "uniqueidentifier");
 
             // Nullable, so existing rows get NULL and stay unlinked until the application sets
             // them; nothing here fills them in.
@@ -101,8 +100,7 @@ namespace Migrations.Workflow.Migrations
                 type: "uniqueidentifier",
                 nullable: false,
                 oldClrType: typeof(Guid),
-                oldType: "uniqueidentifier")
-                .Annotation("SqlServer:Identity", "1, 1");
+                oldType: "uniqueidentifier");
 
             // Re-added last, once Id has been restored to its earlier shape.
             migrationBuilder.AddForeignKey(
