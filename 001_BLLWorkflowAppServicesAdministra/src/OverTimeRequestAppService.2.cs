@@ -1,11 +1,11 @@
-using AutoMapper;
 using DAL.Workflow._UnitOfWork;
 using Models.Workflow.AdministrativeRequests;
 using Models.Workflow.AdministrativeRequests.Dto;
 using SharedKernel.Global.Arrays;
 using SharedKernel.Global.ClassConverters;
-using DALTATO.ExtensionMethods;
-using DALTATO.ExtensionMethods.Paging;
+using DAL.Services;
+using SST.ExtensionMethods;
+using SST.ExtensionMethods.Paging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,10 +66,10 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             // That OR is not parenthesised, so it ranks below the preceding ANDs.
             condition = res == true ? $@"{condition} --AND (empType.EmployeeTypeCode in ('Teacher') or status.ApprovalResultId = {(int)enApprovalResult.Accepted})
                                                         --OR ([dbo].[fun_WF_GetApprovalDetailsLastRecord](oTR.[RequesterInformationId]) = {(int)enApprovalResult.Accepted}
-                                                            OR IIF([dbo].[fun_HR_GetAttendenceLastEffectiveType](att.[EmployeeId], [dbo].[fun_GetSystemCurrentDate]()) IS NOT NULL, 'true', 'false') = 1)"
+                                                            OR IIF([dbo].[fun_HR_GetAttendenceLastEffectiveType](att.[EmployeeId], [dbo].[fun_GetSystemCurrentDate]()) IS NOT NULL, 'true', 'false') = 1"
                                      : $@"{condition} --AND (empType.EmployeeTypeCode in ('Teacher') or status.ApprovalResultId = {(int)enApprovalResult.Accepted})
                                                         --OR ([dbo].[fun_WF_GetApprovalDetailsLastRecord](oTR.[RequesterInformationId]) = {(int)enApprovalResult.Accepted}
-                                                            OR IIF([dbo].[fun_HR_GetAttendenceLastEffectiveType](att.[EmployeeId], [dbo].[fun_GetSystemCurrentDate]()) IS NOT NULL, 'true', 'false') = 1)";
+                                                            OR IIF([dbo].[fun_HR_GetAttendenceLastEffectiveType](att.[EmployeeId], [dbo].[fun_GetSystemCurrentDate]()) IS NOT NULL, 'true', 'false') = 1";
 
 
             // Get Teacher Schedule For Attendance ID in side _CommonManualRequestRepository.PendingMajorTasksAndRequests

@@ -1,38 +1,55 @@
-using AutoMapper;
 using BLL.BasicData._IAppServices.SubSystem;
 using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
 using DAL.Services;
-using Logging.Models;
+using DAL.Workflow._UnitOfWork;
+using DAL.Workflow.DBModels;
 using Microsoft.EntityFrameworkCore;
-using Microsoft.Extensions.Configuration;
 using Models.Workflow.AdministrativeRequests.Dto;
-using Models.Workflow.Grid;
-using Models.Workflow.Requests;
 using Models.Workflow.RequestSearch;
-using Newtonsoft.Json;
-using SharedKernel.Const;
-using SharedKernel.DataObjects;
-using SharedKernel.ViewModels.Archive;
-using SharedKernel.ViewModels.Attachment;
-using SharedKernel.ViewModels.Workflow;
 using SST.ExtensionMethods;
 using SST.ExtensionMethods.EntityFramework.Extensions;
-using SST.ExtensionMethods.Enums;
 using SST.ExtensionMethods.Paging;
-using SST.ExtensionMethods.ReflectionClasses;
-using SST.ExtensionMethods.ViewModels;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
-using TafqitJs;
 
 
 namespace BLL.Workflow.AppServices.AdministrativeRequests
 {
     public partial class OverTimeRequestAppService : WFCommonRequestFunctions, IOverTimeRequestAppService, ILogData, ISendMailData
     {
+        private readonly OverTimeRequestBLLFunctions OverTimeRequestBLLFunctions;
+        private readonly OverTimeRequestRepository _OverTimeRequestRepository;
+        private readonly UserMessagesRepository _UserMessagesRepository;
+        private readonly CommonRequestsRepository _CommonRequestsRepository;
+        private readonly SUDBHelper _SUDBHelper;
 
+        public OverTimeRequestAppService(int userID, int? sSOUserID, int? currentEmployeeID,
+            IBasicData_AD_UsersAppService basicData_AD_UsersAppService, DapperRepository dapperRepository,
+            OverTimeRequestBLLFunctions overTimeRequestBLLFunctions, OverTimeRequestRepository overTimeRequestRepository,
+            UserMessagesRepository userMessagesRepository, CommonRequestsRepository commonRequestsRepository, SUDBHelper sUDBHelper)
+            : base(userID, sSOUserID, currentEmployeeID, basicData_AD_UsersAppService, dapperRepository)
+        {
+            OverTimeRequestBLLFunctions = overTimeRequestBLLFunctions;
+            _OverTimeRequestRepository = overTimeRequestRepository;
+            _UserMessagesRepository = userMessagesRepository;
+            _CommonRequestsRepository = commonRequestsRepository;
+            _SUDBHelper = sUDBHelper;
+        }
+
+        private OverTimeRequestViewModel? CreateRequestLocalDto(IQueryable<WF_OverTimeRequest> custom) =>
+            custom.Select(r => new OverTimeRequestViewModel
+            {
+                Id = r.Id,
+                ReasonId = r.ReasonId,
+                ReasonName = r.Reason.ReasonArabicName,
+                AttendanceId = r.AttendanceId,
+                EmployeeName = r.Attendance.Employee.ArabicName,
+                CreatedBy = r.CreatedBy,
+                CreatedDate = r.CreatedDate
+            }).FirstOrDefault();
 
         public async Task<PagingResult<OverTimeRequestGridDto>> GetList(RequestSearchDto search)
         {
