@@ -164,8 +164,13 @@ namespace Workflow.Tests
                 PageNumber = new PageNumber { PageIndex = 2, PageSize = 5 }
             });
 
-            new TSql160Parser(false).Parse(new StringReader(connection.Sent), out var errors);
+            var script = (TSqlScript)new TSql160Parser(false).Parse(new StringReader(connection.Sent), out var errors);
             Assert.Empty(errors.Select(e => e.Message));
+            // Every filter holds for every row of the page: the last-effective-type check is ANDed, and compared as text.
+            var page = (QuerySpecification)((SelectStatement)script.Batches[0].Statements[0]).QueryExpression;
+            var where = Assert.IsType<BooleanBinaryExpression>(page.WhereClause.SearchCondition);
+            Assert.Equal(BooleanBinaryExpressionType.And, where.BinaryExpressionType);
+            Assert.IsType<StringLiteral>(Assert.IsType<BooleanComparisonExpression>(where.SecondExpression).SecondExpression);
             Assert.Contains("oTR.[ReasonId] IN (3,5)", connection.Sent);
             Assert.Contains("order by [CreatedDate] desc offset 5 rows fetch next 5 rows only", connection.Sent);
             Assert.Contains("e.ArabicName LIKE @Search", connection.Sent);
@@ -183,7 +188,17 @@ namespace Workflow.Tests
             Assert.Equal(2, own.TeacherAttendanceSchedule!.Count);
             Assert.Empty(omars.TeacherAttendanceSchedule!);
 
-            await service.GetFilteredPagedAndSortedResultAsync(new PagingOptions { Parameter = "0" });
+            // The schedule query is found wherever the program was started from.
+            var startedIn = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Path.GetTempPath());
+            try
+            {
+                await service.GetFilteredPagedAndSortedResultAsync(new PagingOptions { Parameter = "0" });
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(startedIn);
+            }
             Assert.DoesNotContain("[ReasonId] IN", connection.Sent);
             Assert.DoesNotContain("@Search", connection.Sent);
             Assert.Contains("offset 0 rows fetch next 10 rows only", connection.Sent);

@@ -62,18 +62,18 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             }
 
             // Both branches build the same text. The "--" lines comment out everything up to their
-            // line end, so only the trailing OR on the last-effective attendance type reaches SQL.
-            // That OR is not parenthesised, so it ranks below the preceding ANDs.
+            // line end, so only the check on the last-effective attendance type reaches SQL, ANDed
+            // with the filters above.
             condition = res == true ? $@"{condition} --AND (empType.EmployeeTypeCode in ('Teacher') or status.ApprovalResultId = {(int)enApprovalResult.Accepted})
                                                         --OR ([dbo].[fun_WF_GetApprovalDetailsLastRecord](oTR.[RequesterInformationId]) = {(int)enApprovalResult.Accepted}
-                                                            OR IIF([dbo].[fun_HR_GetAttendenceLastEffectiveType](att.[EmployeeId], [dbo].[fun_GetSystemCurrentDate]()) IS NOT NULL, 'true', 'false') = 1"
+                                                            AND IIF([dbo].[fun_HR_GetAttendenceLastEffectiveType](att.[EmployeeId], [dbo].[fun_GetSystemCurrentDate]()) IS NOT NULL, 'true', 'false') = 'true'"
                                      : $@"{condition} --AND (empType.EmployeeTypeCode in ('Teacher') or status.ApprovalResultId = {(int)enApprovalResult.Accepted})
                                                         --OR ([dbo].[fun_WF_GetApprovalDetailsLastRecord](oTR.[RequesterInformationId]) = {(int)enApprovalResult.Accepted}
-                                                            OR IIF([dbo].[fun_HR_GetAttendenceLastEffectiveType](att.[EmployeeId], [dbo].[fun_GetSystemCurrentDate]()) IS NOT NULL, 'true', 'false') = 1";
+                                                            AND IIF([dbo].[fun_HR_GetAttendenceLastEffectiveType](att.[EmployeeId], [dbo].[fun_GetSystemCurrentDate]()) IS NOT NULL, 'true', 'false') = 'true'";
 
 
             // Get Teacher Schedule For Attendance ID in side _CommonManualRequestRepository.PendingMajorTasksAndRequests
-            var querychap = System.IO.File.ReadAllText(System.IO.Path.GetFullPath("$/BLL.Workflow.Repositories/SqlQuery/_Common/_Common/GetQueryTeacherAttendanceSchedule.sql"));
+            var querychap = System.IO.File.ReadAllText(System.IO.Path.GetFullPath("$/BLL.Workflow.Repositories/SqlQuery/_Common/_Common/GetQueryTeacherAttendanceSchedule.sql", AppContext.BaseDirectory));
             // Swapping "1 = 1" for "1 = 0" makes the schedule query's base predicate false; the
             // first Replace leaves the text unchanged.
             querychap = querychap
