@@ -32,7 +32,7 @@ namespace DAL.Services
             ResultSets.Clear();
             while (!reader.IsConsumed)
                 ResultSets.Add((await reader.ReadAsync()).Cast<IDictionary<string, object>>().ToList());
-            return new DapperResult<T>(new Gxdx<T> { Results = rows }, options.preAction);
+            return new DapperResult<T>(new DapperData<T> { Results = rows }, options.preAction);
         }
     }
 
@@ -40,31 +40,31 @@ namespace DAL.Services
     {
         public string query { get; set; } = "";
         // Runs once on the batch's rows, before they are first handed out.
-        public Action<Gxdx<T>>? preAction { get; set; }
+        public Action<DapperData<T>>? preAction { get; set; }
     }
 
-    public class Gxdx<T>
+    public class DapperData<T>
     {
         public List<T> Results { get; set; } = new List<T>();
     }
 
     public class DapperResult<T>
     {
-        private readonly Gxdx<T> _gxdx;
-        private Action<Gxdx<T>>? _preAction;
+        private readonly DapperData<T> _data;
+        private Action<DapperData<T>>? _preAction;
 
-        public DapperResult(Gxdx<T> gxdx, Action<Gxdx<T>>? preAction)
+        public DapperResult(DapperData<T> data, Action<DapperData<T>>? preAction)
         {
-            _gxdx = gxdx;
+            _data = data;
             _preAction = preAction;
         }
 
-        public Task<Gxdx<T>> GxdxAsync()
+        public Task<DapperData<T>> GetDataAsync()
         {
             var preAction = _preAction;
             _preAction = null;
-            preAction?.Invoke(_gxdx);
-            return Task.FromResult(_gxdx);
+            preAction?.Invoke(_data);
+            return Task.FromResult(_data);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace DAL.Workflow._UnitOfWork
         }
 
         // The grid's search text, looked for in the employee's and the reason's names.
-        public (bool, string?) EntirtySurch(string condition, PagingOptions paging)
+        public (bool, string?) EntitySearch(string condition, PagingOptions paging)
         {
             if (string.IsNullOrWhiteSpace(paging.Search))
                 return (false, null);

@@ -43,7 +43,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
             // "1 = 1" lets every later fragment begin with AND or OR.
             var condition = "1 = 1 AND oTR.[IsActive] = 1 ";
-            (var res, var sentence) = _OverTimeRequestRepository.EntirtySurch(condition, paging);
+            (var res, var sentence) = _OverTimeRequestRepository.EntitySearch(condition, paging);
             if (res)
                 condition += sentence;
 
@@ -73,17 +73,17 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
 
             // Get Teacher Schedule For Attendance ID in side _CommonManualRequestRepository.PendingMajorTasksAndRequests
-            var querychap = System.IO.File.ReadAllText(System.IO.Path.GetFullPath("$/BLL.Workflow.Repositories/SqlQuery/_Common/_Common/GetQueryTeacherAttendanceSchedule.sql", AppContext.BaseDirectory));
+            var teacherScheduleQuery = System.IO.File.ReadAllText(System.IO.Path.GetFullPath("$/BLL.Workflow.Repositories/SqlQuery/_Common/_Common/GetQueryTeacherAttendanceSchedule.sql", AppContext.BaseDirectory));
             // Swapping "1 = 1" for "1 = 0" makes the schedule query's base predicate false; the
             // first Replace leaves the text unchanged.
-            querychap = querychap
+            teacherScheduleQuery = teacherScheduleQuery
                 .Replace("@CaseType = (0)", "@CaseType = (0)")
                 .Replace("1 = 1 --AND ([Schedule].RequestType  > 0 AND [Schedule].RequestType <> 4)", "1 = 0 --AND ([Schedule].RequestType  > 0 AND [Schedule].RequestType <> 4)");
             //end Get Teacher Schedule
 
             //Convert Join Function On Where
-            string query_newDbFunction1 = _OverTimeRequestRepository.ConvertToMultistatementTVC("[dbo].[fun_HR_GetAttendenceLastEffectiveType](att.[EmployeeId], [dbo].[fun_GetSystemCurrentDate]())", from, condition);
-            string query_influence1 = _UserMessagesRepository.GetByTableName(enTableName.OverTimeRequest, "Influence?");
+            string convertedFunctionQuery = _OverTimeRequestRepository.ConvertToMultistatementTVC("[dbo].[fun_HR_GetAttendenceLastEffectiveType](att.[EmployeeId], [dbo].[fun_GetSystemCurrentDate]())", from, condition);
+            string influenceQuery = _UserMessagesRepository.GetByTableName(enTableName.OverTimeRequest, "Influence?");
             //End Convert Join Function On Where
 
 
@@ -97,26 +97,26 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             // The batch holds several result sets in a fixed order: the page, then influence,
             // converted function, and teacher schedule. The binders in preAction read them in that
             // order, so reordering the pieces breaks binding.
-            var q1 = $@";select {select} From {from} where {condition} order by {sortingKey} {$@"offset {paging.PageNumber.Skip} rows fetch next {paging.PageNumber.Take} rows only"}
+            var batch = $@";select {select} From {from} where {condition} order by {sortingKey} {$@"offset {paging.PageNumber.Skip} rows fetch next {paging.PageNumber.Take} rows only"}
 
-                        {query_influence1}
+                        {influenceQuery}
 
-                        {query_newDbFunction1}
+                        {convertedFunctionQuery}
 
-                        {querychap}";
+                        {teacherScheduleQuery}";
 
 
             DapperOptions<OverTimeRequestGridDto> opt = new DapperOptions<OverTimeRequestGridDto>()
             {
-                query = q1,
-                preAction = gxdx =>
+                query = batch,
+                preAction = data =>
                 {
                     // The influence binders run as background tasks and are awaited only after the
                     // manager and employee flags are set below.
-                    tasks.Add(_UserMessagesRepository.BindInfluence(gxdx.Results.Select(z => z).ToAsync()));
-                    tasks.Add(_OverTimeRequestRepository.BindInfluence(gxdx.Results.Select(z => (identity)z).ToAsync()));
-                    gxdx.Results.ToList().ForEach(z => _OverTimeRequestRepository.BindOverTimeRequest(z, gxdx.Results.Select(z => z).ToAsync()));
-                    gxdx.Results.ToList().ForEach(z => _CommonRequestsRepository.BindTeacherAttendanceSchedule(gxdx.Results.Select(z => z).ToAsync()));
+                    tasks.Add(_UserMessagesRepository.BindInfluence(data.Results.Select(z => z).ToAsync()));
+                    tasks.Add(_OverTimeRequestRepository.BindInfluence(data.Results.Select(z => (identity)z).ToAsync()));
+                    data.Results.ToList().ForEach(z => _OverTimeRequestRepository.BindOverTimeRequest(z, data.Results.Select(z => z).ToAsync()));
+                    data.Results.ToList().ForEach(z => _CommonRequestsRepository.BindTeacherAttendanceSchedule(data.Results.Select(z => z).ToAsync()));
                 }
             };
 
@@ -125,7 +125,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
             // These calls run one after another, two round trips per row, so the cost grows with
             // page size.
-            foreach (var item in (await result.GxdxAsync()).Results)
+            foreach (var item in (await result.GetDataAsync()).Results)
             {
                 item.CurrentUserIsManager = await _SUDBHelper.FoundCurrentUserIfManagerByRelatedRequestAsync((int)enTableName.OverTimeRequest, item.Id);
                 // The cast throws if CreatedBy is null.
@@ -136,7 +136,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             // every binding is finished first.
             Task.WaitAll(tasks.ToArray());
 
-            var results = (await result.GxdxAsync()).Results;
+            var results = (await result.GetDataAsync()).Results;
 
             var convertedResult = results.FiltrationWithModel(_OverTimeRequestRepository.GetCasesType());
 
