@@ -113,10 +113,10 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 {
                     // The influence binders run as background tasks and are awaited only after the
                     // manager and employee flags are set below.
-                    tasks.Add(_UserMessagesRepository.BindInfluence(data.Results.Select(z => z).ToAsync()));
-                    tasks.Add(_OverTimeRequestRepository.BindInfluence(data.Results.Select(z => (identity)z).ToAsync()));
-                    data.Results.ToList().ForEach(z => _OverTimeRequestRepository.BindOverTimeRequest(z, data.Results.Select(z => z).ToAsync()));
-                    data.Results.ToList().ForEach(z => _CommonRequestsRepository.BindTeacherAttendanceSchedule(data.Results.Select(z => z).ToAsync()));
+                    tasks.Add(_UserMessagesRepository.BindInfluence(data.Results.ToAsync()));
+                    tasks.Add(_OverTimeRequestRepository.BindInfluence(data.Results.ToAsync()));
+                    data.Results.ToList().ForEach(z => _OverTimeRequestRepository.BindOverTimeRequest(z, data.Results.ToAsync()));
+                    data.Results.ToList().ForEach(z => _CommonRequestsRepository.BindTeacherAttendanceSchedule(data.Results.ToAsync()));
                 }
             };
 

@@ -61,8 +61,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
             // Filtering happens in the query from SearchList; paging is then applied from the same
             // search object.
-            var data = await OverTimeRequestBLLFunctions.SearchList(search, EmployeeIDs, displayUserName).ToPagingResultAsync(search);
-            return data;
+            return await OverTimeRequestBLLFunctions.SearchList(search, EmployeeIDs, displayUserName).ToPagingResultAsync(search);
         }
 
         public OverTimeRequestViewModel? Get(int? iD, bool forHistory = false)
